@@ -177,7 +177,7 @@ public class SceneController : MonoBehaviour {
 		}
 		else
 		{
-			tString = " 00 : "+m;
+			tString = " 00:"+m;
 			if(m< 10)
 				tString = " 00:0"+m;
 		}
