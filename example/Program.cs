@@ -73,6 +73,7 @@ public static class Program {
 				UISprite sprite => " sprite " + sprite.spriteName + " depth " + sprite.depth,
 				UITexture texture => " texture " + (texture.enabled ? "on" : "off"),
 				UISlider slider => " slider " + slider.sliderValue.ToString(CultureInfo.InvariantCulture),
+				ParticleSystem particles => particles.enableEmission ? " emitting" : "",
 				Collider collider => " collider " + (collider.enabled ? "on" : "off"),
 				AudioSource audio => (audio.isPlaying ? " audio playing" : " audio still") + (audio.oneShots > 0 ? ", " + audio.oneShots + " shots" : ""),
 				_ => ""
