@@ -18,19 +18,17 @@ namespace UnityEngine {
 		}
 		public static bool operator !=(Object a, Object b) { return !(a == b); }
 
-		public static Object Instantiate(Object original) {
-			GameObject copy = Engine.Clone(Engine.Owner(original), null);
-			return original is Component ? copy.components[Engine.Owner(original).components.IndexOf((Component)original)] : copy;
-		}
+		// The scripts instantiate GameObjects only.
+		public static Object Instantiate(Object original) { return Engine.Clone((GameObject)original, null); }
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) {
-			Object copy = Instantiate(original);
-			Engine.Owner(copy).transform.position = position;
+			GameObject copy = Engine.Clone((GameObject)original, null);
+			copy.transform.position = position;
 			return copy;
 		}
 		public static void Destroy(Object obj) { Destroy(obj, 0f); }
 		// Done at the end of the frame, or once the scaled delay has passed.
 		public static void Destroy(Object obj, float delay) { Engine.destroys.Add(new KeyValuePair<Object, double>(obj, Engine.now + delay)); }
-		public static void DontDestroyOnLoad(Object target) { Engine.Owner(target).kept = true; }
+		public static void DontDestroyOnLoad(Object target) { ((GameObject)target).kept = true; }
 		public static T FindObjectOfType<T>() where T : Object {
 			return Engine.components.Where(Engine.InScene).OfType<T>().FirstOrDefault();
 		}
