@@ -43,14 +43,12 @@ namespace UnityEngine {
 				Vector3 min = box.min, max = box.max;
 				float enter = float.NegativeInfinity, exit = float.PositiveInfinity;
 				for (int a = 0; a < 3; a++) {
-					float o = At(origin, a), step = At(d, a);
-					float t1 = (At(min, a) - o) / step, t2 = (At(max, a) - o) / step;
-					if (step == 0 && (o < At(min, a) || o > At(max, a)))
-						exit = float.NegativeInfinity;
-					else if (step != 0) {
+					float o = At(origin, a), step = At(d, a), t1 = (At(min, a) - o) / step, t2 = (At(max, a) - o) / step;
+					if (step != 0) {
 						enter = Math.Max(enter, Math.Min(t1, t2));
 						exit = Math.Min(exit, Math.Max(t1, t2));
-					}
+					} else if (o < At(min, a) || o > At(max, a))
+						exit = float.NegativeInfinity;
 				}
 				if (enter > 0 && enter <= exit && enter <= maxDistance) {
 					maxDistance = enter;
