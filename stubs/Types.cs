@@ -7,7 +7,7 @@ using System.Collections.Generic;
 namespace UnityEngine {
 	public struct Vector3 {
 		public float x, y, z;
-		public static readonly Vector3 zero = new Vector3(0, 0, 0), one = new Vector3(1, 1, 1);
+		public static readonly Vector3 one = new Vector3(1, 1, 1);
 		public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
 		public float magnitude { get { return (float)Math.Sqrt(x * x + y * y + z * z); } }
 		public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }

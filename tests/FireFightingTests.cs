@@ -11,7 +11,7 @@ public class FireFightingTests {
 
 	static SceneController Scene { get { return Play.Find<SceneController>("Scene"); } }
 
-	static GameObject UnderUI(string name) { return Play.Find("UI").transform.FindChild(name)?.gameObject; }
+	static GameObject UnderUI(string name) { return GameObject.Find("UI").transform.FindChild(name)?.gameObject; }
 
 	[Fact]
 	public void TheRoundStartsWithTheSelectedLevelAndTheTutorials() {
@@ -21,38 +21,38 @@ public class FireFightingTests {
 		Assert.False(Scene.levelMetas[0].gameObject.activeSelf);
 		Assert.Equal(60, Scene.totalTime);
 		Assert.Same(level.target.gameObject, Play.Find<HeliController>("Heli").target);
-		Assert.Equal(level.firstcamTransform.position.z, Play.Find("FirstCam").transform.position.z);
+		Assert.Equal(level.firstcamTransform.position.z, GameObject.Find("FirstCam").transform.position.z);
 
 		Engine.Run(1.9f);
-		Assert.NotNull(Play.Find("Loading"));
-		Assert.Null(Play.Find("FireButton"));
+		Assert.NotNull(GameObject.Find("Loading"));
+		Assert.Null(GameObject.Find("FireButton"));
 		Engine.Run(0.2f);
-		Assert.Null(Play.Find("Loading"));
+		Assert.Null(GameObject.Find("Loading"));
 		Engine.Run(3.2f);
-		Assert.NotNull(Play.Find("FireButton"));
-		Assert.Null(Play.Find("FirstCam"));
-		Assert.NotNull(Play.Find("HeliCam"));
+		Assert.NotNull(GameObject.Find("FireButton"));
+		Assert.Null(GameObject.Find("FirstCam"));
+		Assert.NotNull(GameObject.Find("HeliCam"));
 		Assert.Equal(" 00:59", Play.Find<UILabel>("Time").text);
 
 		Engine.Run(2f);
-		Assert.NotNull(Play.Find("Tut1"));
+		Assert.NotNull(GameObject.Find("Tut1"));
 		Assert.Equal(0, Time.timeScale);
-		Assert.Null(Play.Find("EasyTouch"));
-		Play.Find("UI").SendMessage("tutorial1pressed");
-		Assert.Null(Play.Find("Tut1"));
-		Assert.NotNull(Play.Find("Tut2"));
-		Play.Find("UI").SendMessage("tutorial2pressed");
+		Assert.Null(GameObject.Find("EasyTouch"));
+		GameObject.Find("UI").SendMessage("tutorial1pressed");
+		Assert.Null(GameObject.Find("Tut1"));
+		Assert.NotNull(GameObject.Find("Tut2"));
+		GameObject.Find("UI").SendMessage("tutorial2pressed");
 		Engine.Frame();
 		Assert.Equal(1, Time.timeScale);
-		Assert.NotNull(Play.Find("EasyTouch"));
-		Assert.Null(Play.Find("Tutorial"));
+		Assert.NotNull(GameObject.Find("EasyTouch"));
+		Assert.Null(GameObject.Find("Tutorial"));
 	}
 
 	[Fact]
 	public void NoTutorialShowsOnceBothAreSeen() {
 		Start(1, TutorialsSeen);
 		Engine.Run(7.2f);
-		Assert.Null(Play.Find("Tutorial"));
+		Assert.Null(GameObject.Find("Tutorial"));
 		Assert.Equal(1, Time.timeScale);
 	}
 
@@ -60,16 +60,16 @@ public class FireFightingTests {
 	public void SprayingPutsOutTheFire() {
 		Start(1, TutorialsSeen);
 		Engine.Run(5.2f);
-		Play.Find("UI").SendMessage("FirePessed");
+		GameObject.Find("UI").SendMessage("FirePessed");
 		Engine.Run(1f);
 		Assert.Equal(1f, Scene.rescued, 1);
 		Assert.Equal("1 %", Play.Find<UILabel>("Rescued").text);
-		Play.Find("UI").SendMessage("FireReleased");
+		GameObject.Find("UI").SendMessage("FireReleased");
 		Engine.Run(1f);
 		Assert.Equal(1f, Scene.rescued, 1);
 
 		Scene.rescued = 99.9f;
-		Play.Find("UI").SendMessage("FirePessed");
+		GameObject.Find("UI").SendMessage("FirePessed");
 		Engine.Run(0.2f);
 		Assert.NotNull(UnderUI("LevelComplete(Clone)"));
 		Assert.Contains("LevelStatus/Completed//1", Play.Log.ToString());
@@ -119,7 +119,7 @@ public class FireFightingTests {
 	[Fact]
 	public void PausingStopsTime() {
 		Start(1);
-		Play.Find("UI").SendMessage("ShowPauseUI");
+		GameObject.Find("UI").SendMessage("ShowPauseUI");
 		Assert.Equal(0, Time.timeScale);
 		Assert.NotNull(UnderUI("PauseUI(Clone)"));
 	}
@@ -128,20 +128,20 @@ public class FireFightingTests {
 	public void TheHelicopterCrashesAndTheRoundIsLost() {
 		Start(1, TutorialsSeen);
 		Engine.Run(5.2f);
-		GameObject heli = Play.Find("Heli");
+		GameObject heli = GameObject.Find("Heli");
 		heli.SendMessage("AddForce");
-		Assert.Null(Play.Find("Joystick"));
+		Assert.Null(GameObject.Find("Joystick"));
 		Engine.Run(2.9f);
 		Assert.True(heli.transform.position.y < -10);
 		Assert.Equal(1, heli.GetComponent<AudioSource>().oneShots);
-		Assert.Null(Play.Find("FireParticle"));
+		Assert.Null(GameObject.Find("FireParticle"));
 		Engine.Run(0.2f);
-		Assert.Null(Play.Find("Rotor").transform.parent);
-		Assert.NotNull(Play.Find("FireParticle"));
-		Assert.NotNull(Play.Find("DestroyerParticle"));
+		Assert.Null(GameObject.Find("Rotor").transform.parent);
+		Assert.NotNull(GameObject.Find("FireParticle"));
+		Assert.NotNull(GameObject.Find("DestroyerParticle"));
 		Engine.Run(1f);
-		Assert.Null(Play.Find("Rotor"));
-		Assert.Null(Play.Find("Rotor2"));
+		Assert.Null(GameObject.Find("Rotor"));
+		Assert.Null(GameObject.Find("Rotor2"));
 		Engine.Run(2f);
 		Assert.Null(UnderUI("GameOver(Clone)"));
 		Engine.Run(0.3f);
@@ -151,8 +151,8 @@ public class FireFightingTests {
 	[Fact]
 	public void GameOverComesOnceWhenTheCrashTimerAndLandingBothCome() {
 		Start(1, TutorialsSeen);
-		Play.Find("Ground").transform.position = new Vector3(0, -255, 0);
-		Play.Find("Heli").SendMessage("AddForce");
+		GameObject.Find("Ground").transform.position = new Vector3(0, -255, 0);
+		GameObject.Find("Heli").SendMessage("AddForce");
 		Engine.Run(15f);
 		Assert.Equal(1, Play.Find<AudioSource>("Heli").oneShots);
 		Assert.Single(System.Text.RegularExpressions.Regex.Matches(Play.Log.ToString(), "LevelStatus/Failed"));

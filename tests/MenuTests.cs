@@ -4,11 +4,11 @@ using Xunit;
 public class MenuTests {
 
 	static bool Locked(string button) {
-		return Play.Find(button).transform.FindChild("Lock").GetComponent<UITexture>().enabled;
+		return GameObject.Find(button).transform.FindChild("Lock").GetComponent<UITexture>().enabled;
 	}
 
 	static bool Open(string button) {
-		return Play.Find(button).collider.enabled && !Locked(button);
+		return GameObject.Find(button).collider.enabled && !Locked(button);
 	}
 
 	[Fact]
@@ -16,10 +16,10 @@ public class MenuTests {
 		Play.Load("MissionSelection", ("unlockedMissions", 2));
 		Assert.True(Play.Find<AudioSource>("MissionSelection").isPlaying);
 		Assert.True(Open("Mission1") && Open("Mission2"));
-		Assert.False(Play.Find("Mission3").collider.enabled);
+		Assert.False(GameObject.Find("Mission3").collider.enabled);
 		Assert.True(Locked("Mission3"));
 
-		Play.Find("Mission2").SendMessage("ItemClick");
+		GameObject.Find("Mission2").SendMessage("ItemClick");
 		Assert.Equal(2, Play.Game.SelectedMission);
 		Engine.Run(0.14f);
 		Assert.Equal("MissionSelection", Application.loadedLevelName);
@@ -27,7 +27,7 @@ public class MenuTests {
 		Assert.Equal("LevelSelection", Application.loadedLevelName);
 
 		Play.Load("MissionSelection");
-		Play.Find("MissionSelection").SendMessage("homePressed");
+		GameObject.Find("MissionSelection").SendMessage("homePressed");
 		Engine.Run(0.2f);
 		Assert.Equal("MainMenu", Application.loadedLevelName);
 		Play.Load("MissionSelection");
@@ -42,24 +42,24 @@ public class MenuTests {
 		Play.Load("LevelSelection", ("unlockedMissions", 2), ("unlockedLevels", 3));
 		Assert.True(Open("Level1") && Open("Level3"));
 		Assert.True(Locked("Level4") && Locked("Level5"));
-		Assert.False(Play.Find("Level4").collider.enabled);
+		Assert.False(GameObject.Find("Level4").collider.enabled);
 
-		Play.Find("Level5").SendMessage("ItemClick");
+		GameObject.Find("Level5").SendMessage("ItemClick");
 		Engine.Run(0.3f);
 		Assert.Equal(1, Play.Game.SelectedLevel);
-		Assert.Null(Play.Find("Loading"));
+		Assert.Null(GameObject.Find("Loading"));
 
-		Play.Find("Level2").SendMessage("ItemClick");
+		GameObject.Find("Level2").SendMessage("ItemClick");
 		Assert.Equal(2, Play.Game.SelectedLevel);
-		Assert.NotNull(Play.Find("Loading"));
+		Assert.NotNull(GameObject.Find("Loading"));
 		Engine.Run(0.22f);
 		Assert.Equal("PlayScene", Application.loadedLevelName);
 
 		Play.Load("LevelSelection");
-		Play.Find("LevelSelection").SendMessage("showLevelDescriptions", 1);
+		GameObject.Find("LevelSelection").SendMessage("showLevelDescriptions", 1);
 		Assert.Equal("Good One!", Play.Find<UILabel>("Title").text);
 		Assert.NotEmpty(Play.Find<UILabel>("Text").text);
-		Play.Find("LevelSelection").SendMessage("BackClicked");
+		GameObject.Find("LevelSelection").SendMessage("BackClicked");
 		Engine.Run(0.22f);
 		Assert.Equal("MissionSelection", Application.loadedLevelName);
 		Play.Load("LevelSelection");
@@ -83,25 +83,25 @@ public class MenuTests {
 		Assert.Equal(0, PlayerPrefs.GetInt("music", -1));
 		Assert.True(menuMusic.isPlaying);
 
-		Play.Find("Options").SendMessage("MusicClicked");
+		GameObject.Find("Options").SendMessage("MusicClicked");
 		Assert.Equal("btnOff", music.spriteName);
 		Assert.False(Constants.isMusicOn() || menuMusic.isPlaying);
-		Play.Find("Options").SendMessage("MusicClicked");
+		GameObject.Find("Options").SendMessage("MusicClicked");
 		Assert.True(Constants.isMusicOn() && menuMusic.isPlaying);
 		Assert.Equal("btnOn", music.spriteName);
 
-		Play.Find("Options").SendMessage("SoundClicked");
+		GameObject.Find("Options").SendMessage("SoundClicked");
 		Assert.Equal("btnOff", sound.spriteName);
 		Assert.False(Constants.isSoundOn());
 
-		Play.Find("Options").SendMessage("OnSliderChange");
+		GameObject.Find("Options").SendMessage("OnSliderChange");
 		Assert.Equal(0.5f, PlayerPrefs.GetFloat("sensitivity"));
 
-		Play.Find("Options").SendMessage("BackPressed");
+		GameObject.Find("Options").SendMessage("BackPressed");
 		Engine.Run(0.08f);
-		Assert.NotNull(Play.Find("Options"));
+		Assert.NotNull(GameObject.Find("Options"));
 		Engine.Run(0.04f);
-		Assert.Null(Play.Find("Options"));
+		Assert.Null(GameObject.Find("Options"));
 	}
 
 	[Fact]

@@ -21,8 +21,6 @@ static class Play {
 		Engine.Frame();
 	}
 
-	public static GameObject Find(string name) { return GameObject.Find(name); }
-
 	public static T Find<T>(string name) where T : Component { return GameObject.Find(name).GetComponent<T>(); }
 
 	public static GameController Game { get { return GameController.Instance; } }

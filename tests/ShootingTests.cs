@@ -11,7 +11,7 @@ public class ShootingTests {
 	}
 
 	static GameObject[] Enemies() {
-		return Play.Find("Enemies").transform.Cast<Transform>().Select(t => t.gameObject).Where(g => g.tag == "ENEMY").ToArray();
+		return GameObject.Find("Enemies").transform.Cast<Transform>().Select(t => t.gameObject).Where(g => g.tag == "ENEMY").ToArray();
 	}
 
 	[Fact]
@@ -27,8 +27,8 @@ public class ShootingTests {
 			Assert.Equal(i % 2 == 0 ? "Enemy1(Clone)" : "Enemy0(Clone)", enemies[i].name);
 			Assert.Equal(i < 5 ? -1 : 1, enemies[i].transform.localScale.x);
 			string place = i < 5 ? "LeftAttach" + i : "RightAttach0";
-			Assert.Same(Play.Find(place).transform, enemies[i].GetComponent<CharacterMovement>().target);
-			Assert.Equal(Play.Find(place).transform.position.x, enemies[i].transform.position.x, 2);
+			Assert.Same(GameObject.Find(place).transform, enemies[i].GetComponent<CharacterMovement>().target);
+			Assert.Equal(GameObject.Find(place).transform.position.x, enemies[i].transform.position.x, 2);
 		}
 		Assert.True(enemies[0].transform.FindChild("Slider").localScale.x < 0);
 		Engine.Run(4f);
@@ -54,22 +54,22 @@ public class ShootingTests {
 		Engine.Run(3.2f);
 		GameObject enemy = Enemies()[0];
 		Engine.Key(KeyCode.F);
-		Assert.NotNull(Play.Find("Muzzle"));
+		Assert.NotNull(GameObject.Find("Muzzle"));
 		Assert.Equal(1, Play.Find<AudioSource>("Gun").oneShots);
 		Assert.Equal(0.5f, enemy.transform.FindChild("Slider").GetComponent<UISlider>().sliderValue);
 		Assert.Equal(16, enemy.transform.FindChild("Blood(Clone)").GetComponent<UITexture>().depth);
 		Engine.Run(0.12f);
-		Assert.Null(Play.Find("Muzzle"));
+		Assert.Null(GameObject.Find("Muzzle"));
 		Engine.Run(1f);
 		Assert.Null(enemy.transform.FindChild("Blood(Clone)"));
 
-		Play.Find("Gun").SendMessage("Fire_Btn_Pressed");
+		GameObject.Find("Gun").SendMessage("Fire_Btn_Pressed");
 		Engine.Frame();
 		Assert.True(enemy == null);
-		Assert.Equal(-300, Play.Find("BloodExplosion(Clone)").transform.position.x);
+		Assert.Equal(-300, GameObject.Find("BloodExplosion(Clone)").transform.position.x);
 		GameObject[] left = Enemies();
 
-		Play.Find("Gun").SendMessage("Fire_Btn_Pressed");
+		GameObject.Find("Gun").SendMessage("Fire_Btn_Pressed");
 		Engine.Frame();
 		Assert.Equal(left, Enemies());
 		Assert.All(left, e => Assert.Equal(1f, e.transform.FindChild("Slider").GetComponent<UISlider>().sliderValue));
@@ -81,7 +81,7 @@ public class ShootingTests {
 		Engine.Run(3.2f);
 		Engine.Key(KeyCode.F);
 		Engine.Key(KeyCode.F);
-		Assert.Null(Play.Find("Blood(Clone)"));
+		Assert.Null(GameObject.Find("Blood(Clone)"));
 		Engine.Run(1.2f);
 		Assert.DoesNotContain("Exception", Play.Log.ToString());
 	}
@@ -103,7 +103,7 @@ public class ShootingTests {
 		Engine.Run(1f);
 		Assert.InRange(int.Parse(health.text), left - 9, left - 5);
 		Engine.Run(20f);
-		Assert.NotNull(Play.Find("GameOverPanel"));
+		Assert.NotNull(GameObject.Find("GameOverPanel"));
 	}
 
 	[Fact]
@@ -111,7 +111,7 @@ public class ShootingTests {
 		Start(1, 1);
 		PlayerController player = Play.Find<PlayerController>("Player");
 		int hits = 0;
-		while (Play.Find("GameOverPanel") == null) {
+		while (GameObject.Find("GameOverPanel") == null) {
 			player.PlayerHealth();
 			hits++;
 		}
