@@ -48,7 +48,7 @@ public class EnemyController : MonoBehaviour {
 		// flipped the toggle once. So the first enemy uses the second prefab of the pair.
 		// TotalEnemy is copied from TotalEnemyLive here, so later changes to TotalEnemyLive are
 		// ignored.
-		InvokeRepeating("EnemyIntialize",0f,(float)EnemyGenerateSpeed);
+		InvokeRepeating("EnemyIntialize",0f,EnemyGenerateSpeed);
 
 		CharacterSelection();
 		
