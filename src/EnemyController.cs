@@ -163,26 +163,26 @@ public class EnemyController : MonoBehaviour {
 			
 			CharacterSelection();
 		
-			GameObject _emeny = Instantiate (enemy_prefab, new Vector3 (0, 0, 0), Quaternion.identity) as GameObject;
-			_emeny.transform.parent = transform;
-			_emeny.transform.localScale = Vector3.one;
-			_emeny.GetComponent<UISprite>().depth = DepthCounter;
+			GameObject _enemy = Instantiate (enemy_prefab, new Vector3 (0, 0, 0), Quaternion.identity) as GameObject;
+			_enemy.transform.parent = transform;
+			_enemy.transform.localScale = Vector3.one;
+			_enemy.GetComponent<UISprite>().depth = DepthCounter;
 			// Each new enemy is drawn under the earlier ones: depth 15, then 14, 13 and so on.
 			DepthCounter=DepthCounter-1;
 			if ( counter < 5 ) {
-				_emeny.GetComponent<CharacterMovement>().target = EnemyOnLeftAttachPos[counter].transform;
-				_emeny.transform.localPosition = EnemyLeftPos[counter].transform.localPosition;
-				_emeny.GetComponent<UISpriteAnimation>().namePrefix = "left";
+				_enemy.GetComponent<CharacterMovement>().target = EnemyOnLeftAttachPos[counter].transform;
+				_enemy.transform.localPosition = EnemyLeftPos[counter].transform.localPosition;
+				_enemy.GetComponent<UISpriteAnimation>().namePrefix = "left";
 				// Left-side enemies are mirrored. The slider's negative x scale cancels the
 				// parent's -1, so the health bar is not drawn flipped.
-				_emeny.transform.localScale=new Vector3(-1f, 1f, 1f);
-				_emeny.transform.FindChild("Slider").transform.localScale=new Vector3 (-0.3049866f,0.505901f,2.044727f);
-				_emeny.transform.FindChild("Slider").transform.localPosition=new Vector3 (0, 80f, 2.526032f);
+				_enemy.transform.localScale=new Vector3(-1f, 1f, 1f);
+				_enemy.transform.FindChild("Slider").transform.localScale=new Vector3 (-0.3049866f,0.505901f,2.044727f);
+				_enemy.transform.FindChild("Slider").transform.localPosition=new Vector3 (0, 80f, 2.526032f);
 			}
 			else if ( counter > 4 ) {
-				_emeny.GetComponent<CharacterMovement>().target = EnemyOnRightAttachPos[counter-5].transform;
-				_emeny.transform.localPosition = EnemyRightPos[counter-5].transform.localPosition;		
-				_emeny.GetComponent<UISpriteAnimation>().namePrefix = "left";
+				_enemy.GetComponent<CharacterMovement>().target = EnemyOnRightAttachPos[counter-5].transform;
+				_enemy.transform.localPosition = EnemyRightPos[counter-5].transform.localPosition;		
+				_enemy.GetComponent<UISpriteAnimation>().namePrefix = "left";
 			}
 		}
 		else {
