@@ -68,14 +68,14 @@ public class Firing : MonoBehaviour {
 	// Initialize Blood on the hit Enemy by instantiate
 	void EnemyBloodInit(Vector3 hitenemy,Transform hit) {
 
-		GameObject _boldobj = Instantiate (enemyblood, transform.position, transform.rotation) as GameObject;
-		_boldobj.transform.parent = hit;
-		_boldobj.transform.localScale = Vector3.one;
-		_boldobj.transform.localPosition = new Vector3(-26f,0,0f);
+		GameObject _bloodObj = Instantiate (enemyblood, transform.position, transform.rotation) as GameObject;
+		_bloodObj.transform.parent = hit;
+		_bloodObj.transform.localScale = Vector3.one;
+		_bloodObj.transform.localPosition = new Vector3(-26f,0,0f);
 		// One depth above the enemy sprite, so the blood is drawn on top of it.
-		_boldobj.GetComponent<UITexture>().depth = hit.gameObject.GetComponent<UISprite>().depth + 1;
+		_bloodObj.GetComponent<UITexture>().depth = hit.gameObject.GetComponent<UISprite>().depth + 1;
 		print("Boold "+hitenemy);
-		StartCoroutine(DisableBloodImg(_boldobj));
+		StartCoroutine(DisableBloodImg(_bloodObj));
 	}
 	
 	IEnumerator DisableBloodImg(GameObject enemyBlood)
