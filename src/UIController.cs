@@ -136,10 +136,10 @@ public class UIController : MonoBehaviour {
 			AppTrackerAndroid.loadModuleToCache( "inapp" );
 		}
 		Time.timeScale = 0f;
-		GameObject Store = Instantiate (Resources.Load("PauseUI"))as GameObject;
-		Store.transform.parent = transform;
-		Store.transform.localPosition = new Vector3(0, 0, 0);
-		Store.transform.localScale = new Vector3(1, 1, 1);
+		GameObject pauseUI = Instantiate (Resources.Load("PauseUI"))as GameObject;
+		pauseUI.transform.parent = transform;
+		pauseUI.transform.localPosition = new Vector3(0, 0, 0);
+		pauseUI.transform.localScale = new Vector3(1, 1, 1);
 	}
 	
 	public void ShowGameOverUI()
@@ -152,17 +152,17 @@ public class UIController : MonoBehaviour {
 		}
 		// Reparented under this UI root, then given a zero local position and a scale of 1 so it
 		// lines up with the UI.
-		GameObject Store = Instantiate (Resources.Load("GameOver"))as GameObject;
-		Store.transform.parent = transform;
-		Store.transform.localPosition = new Vector3(0, 0, 0);
-		Store.transform.localScale = new Vector3(1, 1, 1);
+		GameObject gameOverUI = Instantiate (Resources.Load("GameOver"))as GameObject;
+		gameOverUI.transform.parent = transform;
+		gameOverUI.transform.localPosition = new Vector3(0, 0, 0);
+		gameOverUI.transform.localScale = new Vector3(1, 1, 1);
 	}
 	
 	public void ShowLevelCompleteUI()
 	{
-		GameObject Store = Instantiate (Resources.Load("LevelComplete"))as GameObject;
-		Store.transform.parent = transform;
-		Store.transform.localPosition = new Vector3(0, 0, 0);
-		Store.transform.localScale = new Vector3(1, 1, 1);
+		GameObject levelCompleteUI = Instantiate (Resources.Load("LevelComplete"))as GameObject;
+		levelCompleteUI.transform.parent = transform;
+		levelCompleteUI.transform.localPosition = new Vector3(0, 0, 0);
+		levelCompleteUI.transform.localScale = new Vector3(1, 1, 1);
 	}
 }
